@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour {
+	public static GameManager Singleton;
+
+	public bool freezeGlobalMovement;
+
+	void Awake () {
+		Singleton = this;
+	}
+}
