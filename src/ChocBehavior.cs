@@ -22,12 +22,12 @@ public class ChocBehavior : MonoBehaviour
 
         laser.SetPosition(0, transform.position);
 
-        // Inner points sit at i / maxLaserPoints along the line, each jittered up to one unit;
-        // with 5 points they sit at 0.2, 0.4 and 0.6.
+        // Inner points sit at i / (maxLaserPoints - 1) along the line, each jittered up to one unit;
+        // with 5 points they sit at 0.25, 0.5 and 0.75.
         for (int i = 1; i < maxLaserPoints - 1; i++)
         {
             laser.SetPosition(i, Vector3.Lerp(transform.position, target.transform.position, 
-                (float)i / (float)maxLaserPoints)+(Vector3)Random.insideUnitCircle);
+                (float)i / (float)(maxLaserPoints - 1))+(Vector3)Random.insideUnitCircle);
         }
 
         // The LineRenderer needs at least maxLaserPoints positions for these indices.
