@@ -27,7 +27,7 @@ public class ChocBehavior : MonoBehaviour
         for (int i = 1; i < maxLaserPoints - 1; i++)
         {
             laser.SetPosition(i, Vector3.Lerp(transform.position, target.transform.position, 
-                (float)i / (float)(maxLaserPoints - 1))+(Vector3)Random.insideUnitCircle);
+                (float)i / (maxLaserPoints - 1))+(Vector3)Random.insideUnitCircle);
         }
 
         // The LineRenderer needs at least maxLaserPoints positions for these indices.

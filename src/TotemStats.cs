@@ -32,8 +32,8 @@ public class TotemStats : MonoBehaviour, ITakeDamage {
 
 	void setBars(){
 		// 100 counts as full; life 50 fills half the bar.
-		hb.fillAmount = (float)life/(float)100;
-		eb.fillAmount = (float)energy/(float)100;
+		hb.fillAmount = life/100;
+		eb.fillAmount = energy/100;
 	}
 	
 	// Update is called once per frame
