@@ -6,10 +6,9 @@ public class ZarabatanaBehaviour : MonoBehaviour {
 
 
 	public void Attack(){
-		GameObject _projectile = (GameObject)Instantiate(projectile, tip.position, transform.rotation);
-		Rigidbody2D _projectileRb = _projectile.GetComponent<Rigidbody2D>();
+		GameObject _projectile = Instantiate(projectile, tip.position, transform.rotation);
 		// Darts travel at 50 units per second toward the blowgun's local left.
-		_projectileRb.velocity = transform.right * -50;
+		_projectile.GetComponent<Rigidbody2D>().velocity = transform.right * -50;
 
 	}
 
